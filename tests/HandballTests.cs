@@ -33,22 +33,14 @@ namespace Lab3.Tests
     [Collection("Game")]
     public class BallTests
     {
-        static readonly Rectangle Court = new Rectangle(0, 0, 500, 300);
         readonly GameFixture fixture;
         readonly HUD hud = new HUD(500, 300);
-        readonly Paddle rightPaddle = MakePaddle(450, 130);
-        readonly Paddle leftPaddle = MakePaddle(50, 130);
+        readonly Paddle rightPaddle = PaddleTests.MakePaddle(450, 130);
+        readonly Paddle leftPaddle = PaddleTests.MakePaddle(50, 130);
 
         public BallTests(GameFixture fixture)
         {
             this.fixture = fixture;
-        }
-
-        static Paddle MakePaddle(float x, float y)
-        {
-            Paddle paddle = new Paddle(Court, new Vector2(x, y), Color.White, 5f);
-            paddle.Initialize();
-            return paddle;
         }
 
         ProbeBall Serve(float x, float y, float velocityX, float velocityY)
@@ -157,7 +149,8 @@ namespace Lab3.Tests
     {
         static readonly GameTime Frame = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(0.01));
 
-        static Paddle MakePaddle(float x, float y)
+        // Made as Handball makes its paddles.
+        internal static Paddle MakePaddle(float x, float y)
         {
             Paddle paddle = new Paddle(new Rectangle(0, 0, 500, 300), new Vector2(x, y), Color.White, 5f);
             paddle.Initialize();
