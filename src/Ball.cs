@@ -149,6 +149,12 @@ namespace Lab3
                 {
                     ballVelocity.Y = tempBallVelocity.Y;
                 }
+                // A square overlap (a corner hit) sends the ball straight back along its incoming
+                // path and overrides the per-axis choices above.
+                if (paddleIntersect.Width == paddleIntersect.Height)
+                {
+                    ballVelocity = tempBallVelocity * -1;
+                }
                 rightPaddle.PaddleVelocity = (totalVelocity +
                                              (tempBallVelocity - tempPaddleVelocity)) / 2;
                 

@@ -165,8 +165,10 @@ namespace Lab3
             }
 
             // The edge test uses the position before this step. The paddle moves only while its
-            // top-left corner still allows room for its height.
-            if (this._paddlePosition.Y <= (boundingBox.Bottom - paddleDimensions.Y))
+            // top-left corner still allows room for its height and, while it still moves up, while
+            // the top edge allows it too, as in MoveUp.
+            if (this._paddlePosition.Y <= (boundingBox.Bottom - paddleDimensions.Y) &&
+                (this._paddleVelocity.Y > 0 || this._paddlePosition.Y >= boundingBox.Top))
             {
                 this._paddlePosition.Y += this._paddleVelocity.Y * (float)gameTime.ElapsedGameTime.TotalSeconds;
             }
@@ -181,7 +183,8 @@ namespace Lab3
                 this._paddleVelocity.Y = minPaddleVelocity.Y;
             }
 
-            if (this._paddlePosition.Y >= boundingBox.Top)
+            if (this._paddlePosition.Y >= boundingBox.Top &&
+                (this._paddleVelocity.Y < 0 || this._paddlePosition.Y <= (boundingBox.Bottom - paddleDimensions.Y)))
             {
                 this._paddlePosition.Y += this._paddleVelocity.Y * (float)gameTime.ElapsedGameTime.TotalSeconds;
             }
@@ -196,7 +199,8 @@ namespace Lab3
                 this._paddleVelocity.X = minPaddleVelocity.X;
             }
 
-            if (this._paddlePosition.X > boundingBox.Left)
+            if (this._paddlePosition.X > boundingBox.Left &&
+                (this._paddleVelocity.X < 0 || this._paddlePosition.X < (boundingBox.Right - paddleDimensions.X)))
             {
                 this._paddlePosition.X += this._paddleVelocity.X * (float)gameTime.ElapsedGameTime.TotalSeconds;
             }
@@ -211,7 +215,8 @@ namespace Lab3
                 this._paddleVelocity.X = maxPaddleVelocity.X;
             }
 
-            if (this._paddlePosition.X < (boundingBox.Right - paddleDimensions.X))
+            if (this._paddlePosition.X < (boundingBox.Right - paddleDimensions.X) &&
+                (this._paddleVelocity.X > 0 || this._paddlePosition.X > boundingBox.Left))
             {
                 this._paddlePosition.X += this._paddleVelocity.X * (float)gameTime.ElapsedGameTime.TotalSeconds;
             }

@@ -107,6 +107,11 @@ namespace Lab3.Tests
             Step(top, 0.01);
             Assert.Equal(new Vector2(60, -80), top.Velocity);
 
+            rightPaddle.PaddleVelocity = Vector2.Zero;
+            ProbeBall rightCorner = Serve(446.5f, 126.5f, 60, 70);
+            Step(rightCorner, 0.01);
+            Assert.Equal(new Vector2(-60, -70), rightCorner.Velocity);
+
             ProbeBall corner = Serve(51.6f, 163.7f, -60, -70);
             Step(corner, 0.01);
             Assert.Equal(new Vector2(60, 70), corner.Velocity);
