@@ -309,7 +309,7 @@ namespace Lab3
             if (currentGameState == GameState.playing || currentGameState == GameState.serve)
             {
                 // move if Down arrow key
-                if (((((currentInputBuffer & InputKeyManager.Triggers.DownArrow) != 0) & ((currentInputBuffer & InputKeyManager.Triggers.UpArrow) == 0)) == true))
+                if ((currentInputBuffer & InputKeyManager.Triggers.DownArrow) != 0 && (currentInputBuffer & InputKeyManager.Triggers.UpArrow) == 0)
                 {
                     rightPaddle.MoveDown(gameTime);
                 }
@@ -324,7 +324,7 @@ namespace Lab3
                 }
 
                 // move if Up arrow key
-                if (((((currentInputBuffer & InputKeyManager.Triggers.UpArrow) != 0) & ((currentInputBuffer & InputKeyManager.Triggers.DownArrow) == 0)) == true))
+                if ((currentInputBuffer & InputKeyManager.Triggers.UpArrow) != 0 && (currentInputBuffer & InputKeyManager.Triggers.DownArrow) == 0)
                 {
                     rightPaddle.MoveUp(gameTime);
                 }
@@ -337,7 +337,7 @@ namespace Lab3
                 }
 
                 // move if Left arrow key
-                if (((((currentInputBuffer & InputKeyManager.Triggers.LeftArrow) != 0) & ((currentInputBuffer & InputKeyManager.Triggers.RightArrow) == 0)) == true))
+                if ((currentInputBuffer & InputKeyManager.Triggers.LeftArrow) != 0 && (currentInputBuffer & InputKeyManager.Triggers.RightArrow) == 0)
                 {
                     rightPaddle.MoveLeft(gameTime);
                 }
@@ -350,7 +350,7 @@ namespace Lab3
                 }
                 
                 // move if Right arrow key
-                if (((((currentInputBuffer & InputKeyManager.Triggers.RightArrow) != 0) & ((currentInputBuffer & InputKeyManager.Triggers.LeftArrow) == 0)) == true))
+                if ((currentInputBuffer & InputKeyManager.Triggers.RightArrow) != 0 && (currentInputBuffer & InputKeyManager.Triggers.LeftArrow) == 0)
                 {
                     rightPaddle.MoveRight(gameTime);
                 }
@@ -363,7 +363,7 @@ namespace Lab3
                 }
 
                 // move if S key
-                if (((((currentInputBuffer & InputKeyManager.Triggers.S) != 0) & ((currentInputBuffer & InputKeyManager.Triggers.W) == 0)) == true))
+                if ((currentInputBuffer & InputKeyManager.Triggers.S) != 0 && (currentInputBuffer & InputKeyManager.Triggers.W) == 0)
                 {
                     leftPaddle.MoveDown(gameTime);
                 }
@@ -376,7 +376,7 @@ namespace Lab3
                 }
 
                 // move if W key
-                if (((((currentInputBuffer & InputKeyManager.Triggers.W) != 0) & ((currentInputBuffer & InputKeyManager.Triggers.S) == 0)) == true))
+                if ((currentInputBuffer & InputKeyManager.Triggers.W) != 0 && (currentInputBuffer & InputKeyManager.Triggers.S) == 0)
                 {
                     leftPaddle.MoveUp(gameTime);
                 }
@@ -389,7 +389,7 @@ namespace Lab3
                 }
 
                 // move if A key
-                if (((((currentInputBuffer & InputKeyManager.Triggers.A) != 0) & ((currentInputBuffer & InputKeyManager.Triggers.D) == 0)) == true))
+                if ((currentInputBuffer & InputKeyManager.Triggers.A) != 0 && (currentInputBuffer & InputKeyManager.Triggers.D) == 0)
                 {
                     leftPaddle.MoveLeft(gameTime);
                 }
@@ -402,7 +402,7 @@ namespace Lab3
                 }
 
                 // move if D key
-                if (((((currentInputBuffer & InputKeyManager.Triggers.D) != 0) & ((currentInputBuffer & InputKeyManager.Triggers.A) == 0)) == true))
+                if ((currentInputBuffer & InputKeyManager.Triggers.D) != 0 && (currentInputBuffer & InputKeyManager.Triggers.A) == 0)
                 {
                     leftPaddle.MoveRight(gameTime);
                 }
